@@ -79,7 +79,6 @@ public class hoopBehaviour : MonoBehaviour {
 		ballBehaviour ball = other.transform.parent.gameObject.GetComponent<ballBehaviour>() ;
 		// IsValidBall makes each ball score at most once, even if it re-enters the trigger.
 		if (ball && ball.IsValidBall()) {
-			ball.GoAway (true);
 			bool doubleScore = owner == ball.owner;
 
 			// Only downward or still balls score; one rising through from below is spent without
@@ -87,6 +86,7 @@ public class hoopBehaviour : MonoBehaviour {
 			if (ball.GetComponent<Rigidbody2D> ().velocity.y <= 0) {
 				IncrementScore(doubleScore);
 			}
+			ball.GoAway (true);
 			AudioSource audio = GetComponent<AudioSource>();
 			AudioManager.playSound(audio,audio.clip);
 			GenerateNewSpeed();
