@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 
 public static class Everyplay {
-	public static event Action<bool> ReadyForRecording;
+	public static Action<bool> ReadyForRecording;
 	public static string state = "stopped";
 
 	public static bool IsSupported() { return true; }

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 
 public static class Kamcord {
-	public static event Action<bool> isEnabledChanged;
+	public static Action<bool> isEnabledChanged;
 	public static string state = "stopped";
 
 	public static bool IsEnabled() { return true; }
