@@ -42,9 +42,9 @@ public class AudioManager : MonoBehaviour {
     public static void playSound(AudioSource source, AudioClip clip) {
         if(source != null && clip != null) {
             source.clip = clip;
-            // Muting forces volume 0; otherwise the source keeps its own volume. For example,
-            // soundVolume 1 with source volume 0.5 plays at 0.5.
-            source.volume = AudioManager.soundVolume == 0f ? AudioManager.soundVolume: source.volume;
+            // Every sound plays at the sound volume, so a source muted before plays again once sound
+            // is back on.
+            source.volume = AudioManager.soundVolume;
             source.Play();
         }
     }

@@ -24,6 +24,8 @@ public class mainMenu : MonoBehaviour {
 		// Unsubscribed in OnDestroy, so reloading the menu does not stack handlers.
 		StoreEvents.OnMarketPurchase += onMarketPurchase;
 		StoreEvents.OnRestoreTransactionsFinished += onRestoreTransactionsFinished;
+		StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
+		AdBuddizManager.didHideAd += RewardUserAndUpdateCooldownTime;
 		// If the store is not ready yet, setup waits for onSoomlaStoreInitialized.
 		if (SoomlaStore.Initialized) {
 			SetupWithStoreInfo();
@@ -37,6 +39,8 @@ public class mainMenu : MonoBehaviour {
 	void OnDestroy() {
 		StoreEvents.OnMarketPurchase -= onMarketPurchase;
 		StoreEvents.OnRestoreTransactionsFinished -= onRestoreTransactionsFinished;
+		StoreEvents.OnSoomlaStoreInitialized -= onSoomlaStoreInitialized;
+		AdBuddizManager.didHideAd -= RewardUserAndUpdateCooldownTime;
 	}
 
 	public void onSoomlaStoreInitialized() {
