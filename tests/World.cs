@@ -35,7 +35,6 @@ public abstract class World : IDisposable {
 		EncryptedPlayerPrefs.path = prefs;
 		Engine.output = log.Add;
 		Scenes.Register();
-		Engine.LoadScene("splash");
 	}
 
 	public void Dispose() {
@@ -46,8 +45,22 @@ public abstract class World : IDisposable {
 		foreach (string command in commands) Host.Run(command);
 	}
 
-	protected void Start() {
+	/// <summary>The splash, then the main menu.</summary>
+	protected static void Start() {
+		Engine.LoadScene("splash");
 		Run("wait 4");
+	}
+
+	/// <summary>From the menu into a match, with the tutorial closed by a tap in the middle.</summary>
+	protected static GameTime Play(string playButton) {
+		Start();
+		Run("press " + playButton, "tap 540 1000");
+		return Find<GameTime>("gameManager");
+	}
+
+	/// <summary>Jumps, then shoots near the top of the jump, taking two seconds each time.</summary>
+	protected static void Shoot(int x, int times) {
+		for (int i = 0; i < times; i++) Run("tap " + x + " 1000", "wait 0.8", "tap " + x + " 1000", "wait 1.2");
 	}
 
 	protected static T Find<T>(string name) {
