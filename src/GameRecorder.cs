@@ -103,6 +103,10 @@ public class GameRecorder : MonoBehaviour {
     }
 
     public static void SetMetadata(Dictionary<string, object> metadata) {
+        // A match also ends where no recorder was chosen.
+        if(!workingRecorder) {
+            return;
+        }
         workingRecorder.SetMetadata(metadata);
     }
 }

@@ -288,6 +288,10 @@ public class GameTime : MonoBehaviour {
 	}
 	
 	void disableAnnouncerText() {
+		if(announcerText == null) {
+			return;
+		}
+		
 		announcerText.SetActive(false);
 	}
 

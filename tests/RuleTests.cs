@@ -45,6 +45,22 @@ public class RuleTests : World {
 		Assert.DoesNotContain(log, line => line.Contains("Paused") || line.Contains("Resumed"));
 	}
 
+	[Fact]
+	public void AMatchEndsAndResetsWithNoRecorderChosenAndNoAnnouncer() {
+		var splash = Engine.scenes["splash"];
+		Engine.scenes["splash"] = () => {
+			splash();
+			GameObject.Find("Everyplay").transform.parent = null;
+			GameObject.Find("Kamcord").transform.parent = null;
+		};
+		GameTime game = Play("play2Button");
+		game.announcerText = null;
+		Shoot(100, 10);
+		Run("wait 5");
+		Assert.Equal(1, GameProperties.leftWins);
+		Assert.True(game.rematchScreen.activeSelf);
+	}
+
 	static GameObject Throw(PlayerController owner, GameObject hoop, float height, float speed) {
 		var ball = (GameObject)Object.Instantiate(owner.ball, hoop.transform.position + new Vector3(0, height, 0), new Quaternion());
 		ball.GetComponent<ballBehaviour>().owner = owner.gameObject;
