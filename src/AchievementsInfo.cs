@@ -41,11 +41,15 @@ public class AchievementsInfo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Lookups always go through the Android table.
+    /// iOS builds look up the iOS table, all others the Android table.
     /// </summary>
     private string GetPlatformSpecificAchievementId(string achievementId) {
         string platformSpecificAchievementId;
+#if UNITY_IOS
+        platformSpecificAchievementId = GetIOSAchievementWithId(achievementId);
+#else
         platformSpecificAchievementId = GetAndroidAchievementWithId(achievementId);
+#endif
 
         return platformSpecificAchievementId;
     }

@@ -39,11 +39,15 @@ public class LeaderboardsInfo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Always resolves to the Android id.
+    /// Resolves to the iOS id on iOS builds, else to the Android id.
     /// </summary>
     string GetPlatformSpecificLeaderboardId(string leaderboardId) 
     { 
+#if UNITY_IOS
+        string id =  GetIOSLeaderboardWithId(leaderboardId);
+#else
         string id =  GetAndroidLeaderboardWithId(leaderboardId);
+#endif
        
         return id;
 
