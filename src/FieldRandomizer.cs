@@ -44,8 +44,8 @@ public class FieldRandomizer : MonoBehaviour
     }
 
     void SetupRandomField() {
-        Color randBack = fieldBackColors[Random.Range(0, fieldBackColors.Length-1)];
-        Color randProp = fieldPropsColors[Random.Range(0, fieldPropsColors.Length-1)];
+        Color randBack = fieldBackColors[Random.Range(0, fieldBackColors.Length)];
+        Color randProp = fieldPropsColors[Random.Range(0, fieldPropsColors.Length)];
         fieldBack.color = randBack;
         // Left, right and centre always share one prop colour.
         fieldLeft.color = randProp;

@@ -85,7 +85,7 @@ public class PlayerController : MonoBehaviour {
         Sprite[] bodySprites = (isBlackTeam) ? blackShirts : whiteShirts;
         body.GetComponent<SpriteRenderer>().sprite = bodySprites[courtside];
         Sprite[] headSprites = (isBlackTeam) ? blackHeads : whiteHeads;
-        head.GetComponent<SpriteRenderer>().sprite = headSprites[Random.Range(0, headSprites.Length - 1)];
+        head.GetComponent<SpriteRenderer>().sprite = headSprites[Random.Range(0, headSprites.Length)];
     }
 
 	private void Update () {
