@@ -27,8 +27,6 @@ public class splashScreen : MonoBehaviour {
 		});
 	}
 
-	static System.Action<bool> hs;
-
 	void Update() {
 		float currentTime = Time.time;
 		
