@@ -148,20 +148,20 @@ public class GameTime : MonoBehaviour {
 	private bool ProcessNewOpponent() {
 		if(newOpponentActive) {
 			if(Input.touchCount > 0) {
-				bool canCloseKeyboard = false;
+				bool canClosePanel = false;
 
 				if(GameRecorder.CanRecord()) {
 					// Touch y counts up from the bottom, so with recording available only taps
 					// above the lower third close the panel; on a 1920-pixel screen that is y >
 					// 640.
 					if(Input.GetTouch(0).position.y > (Screen.height * 1 / 3)) {
-						canCloseKeyboard = true;
+						canClosePanel = true;
 					}
 				} else {
-					canCloseKeyboard = true;
+					canClosePanel = true;
 				}
 
-				if(canCloseKeyboard) {
+				if(canClosePanel) {
 					CloseNewOpponent();
 				}
 			}

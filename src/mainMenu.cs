@@ -105,9 +105,9 @@ public class mainMenu : MonoBehaviour {
 		if (lifetimeVGS == null || lifetimeVGS.Count == 0) {
 			return;
 		}
-		VirtualGood goodss = lifetimeVGS[0];
+		VirtualGood noAdsGood = lifetimeVGS[0];
 		try {
-			StoreInventory.BuyItem(goodss.ItemId);
+			StoreInventory.BuyItem(noAdsGood.ItemId);
 		}
 		catch (UnityEngine.UnityException e) {
 			Debug.Log("SOOMLA/UNITY " + e.Message);

@@ -129,7 +129,7 @@ public class RuleTests : World {
 	}
 
 	[Fact]
-	public void MendedGapsLetTheMenuPlayAndSoundsComeBack() {
+	public void TheMenuPlaysOnceItsInterstitialClosesAndSoundComesBack() {
 		Start();
 		// The interstitial of the first visit has closed, so the s key starts a game.
 		Assert.True(Logged("AdBuddiz interstitial shown and closed"));
