@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 
@@ -63,6 +62,6 @@ public class AchievementsInfo : MonoBehaviour {
         string platformSpecificAchievementId = GetPlatformSpecificAchievementId(achievementId);
 
         // The report result is discarded.
-        Social.ReportProgress(platformSpecificAchievementId, progress, new Action<bool>(success => {}));
+        Social.ReportProgress(platformSpecificAchievementId, progress, success => {});
     }
 }

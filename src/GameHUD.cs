@@ -108,7 +108,7 @@ public class GameHUD : MonoBehaviour {
 
     public void WatchAd() {
         // A null placement is passed. The callback grants the reward.
-        UnityAdsHelper.ShowAd((string)null, RewardUserAndUpdateCooldownTime);
+        UnityAdsHelper.ShowAd(null, RewardUserAndUpdateCooldownTime);
     }
 
     void RewardUserAndUpdateCooldownTime() {

@@ -162,7 +162,7 @@ public class PlayerController : MonoBehaviour {
 	private void Jump(){
 		AudioManager.playSound(GetComponent<AudioSource>(), jumpSound);
 		jumpTime = Time.time;
-		transform.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (jumpForce.x, jumpForce.y), ForceMode2D.Impulse);
+		transform.GetComponent<Rigidbody2D> ().AddForce (jumpForce, ForceMode2D.Impulse);
 		
 	}
 	
@@ -172,7 +172,7 @@ public class PlayerController : MonoBehaviour {
 		GameObject newBall = Instantiate (ball, anchor.transform.position, transform.rotation) as GameObject;
 		newBall.transform.position = new Vector3 (newBall.transform.position.x, newBall.transform.position.y, -1);
         newBall.GetComponent<SpriteRenderer>().color = tint;
-		newBall.GetComponent<Rigidbody2D>().AddForce (new Vector2 (ballForce.x, ballForce.y), ForceMode2D.Impulse);
+		newBall.GetComponent<Rigidbody2D>().AddForce (ballForce, ForceMode2D.Impulse);
 		newBall.GetComponent<ballBehaviour>().owner = this.gameObject;
 
 		// Each shot re-rolls the bot's delays, and higher streaks mean faster bots. At streak 3,
