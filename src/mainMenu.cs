@@ -48,7 +48,7 @@ public class mainMenu : MonoBehaviour {
 	}
 
 	public void onMarketPurchase(PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra) {
-		if (pvi.ID == "basket.no_ads") {
+		if (pvi.ID == BasketAssets.NO_ADS_LIFETIME_PRODUCT_ID) {
 			// Assumes the no-ads item is bought with market money; another purchase type would
 			// fail this cast.
 			MarketItem mi = ((PurchaseWithMarket)pvi.PurchaseType).MarketItem;
